@@ -1,13 +1,13 @@
 using System;
 
-using kairo.util;
-using kairo.util.converter;
-using kairo.unity;
-using kairo.unity.ui;
-using kairo.unity.form;
-using kairo.unity.util;
-using kairo.common.cfg;
-using kairo.common.nouser;
+using bririlin.util;
+using bririlin.util.converter;
+using bririlin.unity;
+using bririlin.unity.ui;
+using bririlin.unity.form;
+using bririlin.unity.util;
+using bririlin.common.cfg;
+using bririlin.common.nouser;
 
 /// <summary>
 /// 最初の画面に当該する Form です。

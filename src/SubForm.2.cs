@@ -1,7 +1,7 @@
 using System;
-using kairo.unity.sound;
-using kairo.unity.form;
-using kairo.unity.ui;
+using bririlin.unity.sound;
+using bririlin.unity.form;
+using bririlin.unity.ui;
 using main;
 using java.lang;
 using java.io;

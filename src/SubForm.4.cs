@@ -1,9 +1,9 @@
-using kairo;
-using kairo.unity;
-using kairo.unity.graphics;
-using kairo.unity.ui;
-using kairo.unity.surface;
-using kairo.unity.util;
+using bririlin;
+using bririlin.unity;
+using bririlin.unity.graphics;
+using bririlin.unity.ui;
+using bririlin.unity.surface;
+using bririlin.unity.util;
 using java.lang;
 using static java.lang.StringEx;
 
