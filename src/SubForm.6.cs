@@ -43,10 +43,14 @@ public partial class SubForm : MyFormBase , JRunnable{
 	}
 
 	/// <summary>
-	/// 一行 26 ドットのメニュー。行のタッチは 0x00020000 | 行 で、二度目のタッチで決定します。
+	/// 一行 26 ドットのメニューを画面の x,y に描きます(サブメニューの位置 TSubMenuX/Y と同じ座標)。
+	/// 行のタッチは 0x00020000 | 行 で、二度目のタッチで決定します。
 	/// </summary>
 	void DrawMenu(Graphics g, string[] items, int x, int y, int selected)
 	{
+		int now_x = g.GetOriginX();
+		int now_y = g.GetOriginY();
+		g.SetOrigin(0, 0);
 		int w = 80;
 		int rowH = 20 * 130 / 100;
 		g.SetColor(83, 54, 13);
@@ -63,6 +67,7 @@ public partial class SubForm : MyFormBase , JRunnable{
 			g.DrawString(items[i], x + w / 2, y + 2 + rowH * i + 7, 2);
 			GameView.AddTouch(g, 2, x + 2, y + 2 + rowH * i, w - 4, rowH - 1, 0x00020000 | i);
 		}
+		g.SetOrigin(now_x, now_y);
 	}
 
 	/// <summary>
@@ -356,6 +361,7 @@ public partial class SubForm : MyFormBase , JRunnable{
 					} else if(GameForm.ModeCaption == 153){
 						GameForm.ModeForm = 0;
 						GameForm.ModeMenu = 0;
+						GameForm.StatusY = 0;
 						Close();
 						Push(new SubForm(TYPE_SAVE_MENU));
 						return;

@@ -30,24 +30,23 @@ namespace bririlin.unity.ui
             Application.Run(new HostWindow());
         }
 
-        /// <summary>One frame: keys, the top form's update, then every form drawn into the bitmap.</summary>
-        public static void Frame(SD.Bitmap bitmap)
+        /// <summary>One frame: keys, the top form's update, then every form drawn, bottom first.</summary>
+        public static void Frame(Graphics g)
         {
             Canvas.GetInstance().LatchKeys();
             FormManager.GetInstance().Update();
             GameView.GetInstance().ClearTouchComponent();
-            using (SD.Graphics sg = SD.Graphics.FromImage(bitmap))
-            {
-                sg.Clear(SD.Color.Black);
-                Graphics g = new Graphics(sg);
-                FormManager.GetInstance().Draw(g);
-                GameView.GetInstance().DrawEffects(g);
-            }
+            FormManager.GetInstance().Draw(g);
+            GameView.GetInstance().DrawEffects(g);
         }
 
         void Tick()
         {
-            Frame(frame_);
+            using (SD.Graphics sg = SD.Graphics.FromImage(frame_))
+            {
+                sg.Clear(SD.Color.Black);
+                Frame(new Graphics(sg));
+            }
             if (IApplication.GetCurrentApp().Finished || FormManager.GetInstance().GetTopForm() == null) Close();
             Invalidate();
         }

@@ -71,7 +71,7 @@ namespace bririlin.unity.ui
         public void DrawString(Font f, string s, int x, int y) { DrawString(f, s, x, y, 0); }
 
         /// <summary>y is the top of the text; anchor 2 centres it on x, 4 ends it at x.</summary>
-        public void DrawString(Font f, string s, int x, int y, int anchor)
+        public virtual void DrawString(Font f, string s, int x, int y, int anchor)
         {
             float w = f.StringWidthF(s);
             float px = anchor == 2 ? x - w / 2 : anchor == 4 ? x - w : x;
@@ -279,17 +279,27 @@ namespace bririlin.unity.ui
         public FormBase GetForm(int n) { return n < forms_.Count ? forms_[n] : null; }
         public FormBase GetTopForm() { return forms_.Count > 0 ? forms_[forms_.Count - 1] : null; }
 
+        /// <summary>A form is initialised once, before it is first updated or drawn.</summary>
+        void Ready(FormBase f)
+        {
+            if (inited_.Add(f)) f.Init();
+        }
+
         public void Update()
         {
             FormBase top = GetTopForm();
             if (top == null) return;
-            if (inited_.Add(top)) top.Init();
+            Ready(top);
             top.Update();
         }
 
         public void Draw(Graphics g)
         {
-            foreach (FormBase f in forms_.ToArray()) f.Draw(g);
+            foreach (FormBase f in forms_.ToArray())
+            {
+                Ready(f);
+                f.Draw(g);
+            }
         }
     }
 
