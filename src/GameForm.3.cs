@@ -15,8 +15,8 @@ namespace form {
 		SubForm dialog_;
 		int frame_;
 		int errorFunc_;
-		bool touchSkip_;
-		bool autoSave_;
+		internal bool touchSkip_;
+		internal bool autoSave_;
 		bool resetOffscreen_;
 		string SoftLabelTemp1 = " ";
 		string SoftLabelTemp2 = " ";

@@ -274,7 +274,6 @@ namespace bririlin.unity.ui
             }
         }
 
-        public void Clear() { forms_.Clear(); inited_.Clear(); }
         public int GetCount() { return forms_.Count; }
         public FormBase GetForm(int n) { return n < forms_.Count ? forms_[n] : null; }
         public FormBase GetTopForm() { return forms_.Count > 0 ? forms_[forms_.Count - 1] : null; }
@@ -320,6 +319,6 @@ namespace bririlin.unity.ui
         /// <summary>Asks the host to end the program.</summary>
         public void Exit() { Finished = true; }
 
-        public bool Finished { get; private set; }
+        public bool Finished { get; set; }
     }
 }
