@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using bririlin.unity.ad;
 using bririlin.unity.form;
 using bririlin.unity.ui;
 using form;
@@ -15,15 +16,6 @@ namespace main {
 		/// </summary>
 		public class SaveData {
 			public int[] ints = new int[16];
-		}
-
-		/// <summary>
-		/// 宣伝の画像。広告はここには無いので画像はありません。
-		/// </summary>
-		public class HouseAd {
-			public Image GetImage() {
-				return null;
-			}
 		}
 
 		/// <summary>

@@ -114,6 +114,8 @@ namespace form {
 				dialog_ = new SubForm(SubForm.TYPE_TEST);
 				Push(dialog_);
 			} else if (canvas_.CheckKeyPulse(1 << 2)) {
+				StatusY = 0;
+				FormY = 0;
 				dialog_ = new SubForm(SubForm.TYPE_TEST2);
 				Push(dialog_);
 			}
@@ -148,10 +150,8 @@ namespace form {
 					}
 				}
 			}
-			int px, py;
-			PointerCell(out px, out py);
 			g.SetColor(255, 255, 255);
-			g.DrawRect(ToScreenX(CellX(px, py) - 28), ToScreenY(CellY(px, py) - 14), 56 * scale_ / 100, 28 * scale_ / 100);
+			g.DrawRect(ToScreenX(PointerX - 28), ToScreenY(PointerY - 14), 56 * scale_ / 100, 28 * scale_ / 100);
 		}
 
 		static int ToScreenX(int mx) {

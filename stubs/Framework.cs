@@ -130,6 +130,12 @@ namespace bririlin.unity.ad
 {
     /// <summary>The full-screen ad: there is no ad service here.</summary>
     public class InterstitialAd { }
+
+    /// <summary>A house-ad image (banner or icon): there is no ad service here, so no image.</summary>
+    public class HouseAd
+    {
+        public Image GetImage() { return null; }
+    }
 }
 
 namespace bririlin.util { }

@@ -8,7 +8,7 @@ if ! dpkg -s $PKGS >/dev/null 2>&1; then
   apt-get update -qq
   DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $PKGS
 fi
-dotnet build tests/Game.Tests.csproj -nologo -v q
+dotnet build tests/Game.Tests.csproj -nologo -v q -clp:ErrorsOnly
 RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 OUT=$(mktemp)
 status=0
