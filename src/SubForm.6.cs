@@ -286,7 +286,7 @@ public partial class SubForm : MyFormBase , JRunnable{
 	/// </summary>
 	void UpdateMode()
 	{
-		if(GameForm.ModeForm == 0){
+		if(GameForm.ModeForm == 0 && GameForm.ModeMenu == 1){
 			GameForm.MenuSubY = MoveY(GameForm.MenuSubY, 6);
 			if(Pulse(KEY_SELECT)){
 				int[] modes = new int[]{ 1, 19, 0, 17, 16, 6 };

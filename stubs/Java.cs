@@ -17,7 +17,6 @@ namespace java.lang
         public JThread(JRunnable r) { thread_ = new Thread(r.Run) { IsBackground = true }; }
 
         public void Start() { thread_.Start(); }
-        public void Join() { thread_.Join(); }
     }
 
     public static class JSystem

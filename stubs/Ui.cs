@@ -96,7 +96,7 @@ namespace bririlin.unity.ui
         public float StringWidthF(string s)
         {
             if (string.IsNullOrEmpty(s)) return 0;
-            lock (measure_) return measure_.MeasureString(s, SysFont, int.MaxValue, SD.StringFormat.GenericTypographic).Width;
+            return measure_.MeasureString(s, SysFont, int.MaxValue, SD.StringFormat.GenericTypographic).Width;
         }
 
         public int StringWidth(string s) { return (int)Math.Ceiling(StringWidthF(s)); }
@@ -215,24 +215,18 @@ namespace bririlin.unity.ui
         /// <summary>The host's key went down (true) or up (false).</summary>
         public void SetKey(int mask, bool down)
         {
-            lock (this)
-            {
-                if (down) { held_ |= mask; pressed_ |= mask; } else held_ &= ~mask;
-            }
+            if (down) { held_ |= mask; pressed_ |= mask; } else held_ &= ~mask;
         }
 
         /// <summary>A press delivered to the next frame.</summary>
-        public void KeyClick(int mask) { lock (this) clicked_ |= mask; }
+        public void KeyClick(int mask) { clicked_ |= mask; }
 
         /// <summary>Called once at the start of a frame.</summary>
         public void LatchKeys()
         {
-            lock (this)
-            {
-                pulse_ = pressed_ | clicked_;
-                state_ = held_ | pulse_;
-                pressed_ = clicked_ = 0;
-            }
+            pulse_ = pressed_ | clicked_;
+            state_ = held_ | pulse_;
+            pressed_ = clicked_ = 0;
         }
 
         public bool CheckKeyState(int mask) { return (state_ & mask) != 0; }
@@ -241,7 +235,7 @@ namespace bririlin.unity.ui
         /// <summary>Forgets the presses so far.</summary>
         public void DecideKeyState()
         {
-            lock (this) { pulse_ = 0; state_ = 0; pressed_ = 0; clicked_ = 0; }
+            pulse_ = state_ = pressed_ = clicked_ = 0;
         }
 
         public void SetSoftLabel(string left, string right) { softLabels_[0] = left ?? ""; softLabels_[1] = right ?? ""; }
@@ -274,7 +268,6 @@ namespace bririlin.unity.ui
             }
         }
 
-        public int GetCount() { return forms_.Count; }
         public FormBase GetForm(int n) { return n < forms_.Count ? forms_[n] : null; }
         public FormBase GetTopForm() { return forms_.Count > 0 ? forms_[forms_.Count - 1] : null; }
 

@@ -92,7 +92,7 @@ namespace bririlin.unity.ui
 
         static TouchComponent Add(TouchComponent c)
         {
-            lock (instance_) instance_.components_.Add(c);
+            instance_.components_.Add(c);
             return c;
         }
 
@@ -128,7 +128,7 @@ namespace bririlin.unity.ui
 
         public void ClearTouchComponent()
         {
-            lock (this) components_ = new List<TouchComponent>();
+            components_ = new List<TouchComponent>();
         }
 
         /// <summary>The touch under way began on component id.</summary>
@@ -136,33 +136,30 @@ namespace bririlin.unity.ui
 
         public TouchComponent GetComponent(int id, int value)
         {
-            lock (this) return components_.Find(c => c.id == id && c.value == value);
+            return components_.Find(c => c.id == id && c.value == value);
         }
 
         public Effect AddEffect(int kind, int x, int y, int dir, TouchComponent c)
         {
             Effect e = new Effect { component_ = c };
-            lock (this) effects_.Add(e);
+            effects_.Add(e);
             return e;
         }
 
         /// <summary>Draws the running effects over their components.</summary>
         public void DrawEffects(Graphics g)
         {
-            lock (this)
+            g.SetOrigin(0, 0);
+            g.SetRenderMode(1, 96, 0);
+            g.SetColor(255, 255, 255);
+            foreach (Effect e in effects_)
             {
-                g.SetOrigin(0, 0);
-                g.SetRenderMode(1, 96, 0);
-                g.SetColor(255, 255, 255);
-                foreach (Effect e in effects_)
-                {
-                    e.x_ += e.vx_;
-                    TouchComponent c = e.component_;
-                    if (c.w < 0) g.FillRect(e.x_, 0, WIDTH, HEIGHT); else g.FillRect(c.paintX + e.x_, c.paintY, c.w, c.h);
-                }
-                g.SetRenderMode(0, 255, 0);
-                effects_.RemoveAll(e => --e.life_ <= 0);
+                e.x_ += e.vx_;
+                TouchComponent c = e.component_;
+                if (c.w < 0) g.FillRect(e.x_, 0, WIDTH, HEIGHT); else g.FillRect(c.paintX + e.x_, c.paintY, c.w, c.h);
             }
+            g.SetRenderMode(0, 255, 0);
+            effects_.RemoveAll(e => --e.life_ <= 0);
         }
 
         /// <summary>A mouse event from the host: 0 down, 8 move, 1 up, at logical x, y.</summary>
@@ -172,14 +169,7 @@ namespace bririlin.unity.ui
             if (form == null) return;
             if (type == 0)
             {
-                lock (this)
-                {
-                    touched_ = null;
-                    for (int i = components_.Count - 1; i >= 0 && touched_ == null; i--)
-                    {
-                        if (components_[i].Contains(x, y)) touched_ = components_[i];
-                    }
-                }
+                touched_ = components_.FindLast(k => k.Contains(x, y));
                 firstTouchId_ = touched_ == null ? -1 : touched_.id;
                 lastX_ = x;
                 lastY_ = y;
@@ -190,19 +180,11 @@ namespace bririlin.unity.ui
             lastX_ = x;
             lastY_ = y;
             TouchOption o = c.option ?? TouchOption.Create();
-            if (type == 8)
+            if (type != 1)
             {
-                if (o.drag || o.scroll != null)
-                {
-                    e.type = o.drag ? 8 : 0;
-                    if (form.OnTouchEvent(e) && o.scroll != null) Scroll(form, c, y);
-                }
-                return;
-            }
-            if (type == 0)
-            {
-                e.type = 0;
-                if (form.OnTouchEvent(e) && o.scroll != null) Scroll(form, c, y);
+                e.type = type;
+                if (type == 0 || o.drag) form.OnTouchEvent(e);
+                if (o.scroll != null) Scroll(form, c, y);
                 return;
             }
             touched_ = null;
