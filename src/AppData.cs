@@ -22,7 +22,7 @@ namespace main {
 		/// 共通の画像: seb[0] は矢印(0:上 1:右 2:下 3:左)のコマ。
 		/// </summary>
 		public class CommonResource {
-			public Image img = Image.CreateBlank(32, 8);
+			public Image img = new Image(32, 8);
 			public Sprite[] seb = new Sprite[] {
 				new Sprite(new int[][] { new int[] { 0, 0, 8, 8 }, new int[] { 8, 0, 8, 8 }, new int[] { 16, 0, 8, 8 }, new int[] { 24, 0, 8, 8 } })
 			};

@@ -48,7 +48,7 @@ namespace form {
 		/// <summary>
 		/// ポインタのあるマス。
 		/// </summary>
-		internal static void PointerCell(out int x, out int y) {
+		static void PointerCell(out int x, out int y) {
 			float u = PointerX / 28f;
 			float v = (PointerY - 14) / 14f;
 			x = AppData.Clamp((int)Math.Round((u + v) / 2), 0, MapMaxX - 1);

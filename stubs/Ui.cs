@@ -167,7 +167,7 @@ namespace bririlin.unity.ui
         }
     }
 
-    /// <summary>An image; the game's art is missing, so the images it loads are blank.</summary>
+    /// <summary>An image, blank when made; the game's art is missing, so its images stay blank.</summary>
     public class Image
     {
         public enum Format { RGB888 }
@@ -179,9 +179,6 @@ namespace bririlin.unity.ui
         {
             Bitmap = new SD.Bitmap(w, h);
         }
-
-        /// <summary>A blank placeholder for missing art.</summary>
-        public static Image CreateBlank(int w, int h) { return new Image(w, h); }
 
         public int GetWidth() { return Bitmap.Width; }
         public int GetHeight() { return Bitmap.Height; }

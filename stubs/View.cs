@@ -36,13 +36,13 @@ namespace bririlin.unity.surface
     /// <summary>How a touch area answers: margins, drag, scrollbar and extra values.</summary>
     public class TouchOption
     {
-        internal int kind, left, right, top, bottom, flags;
+        internal int left, right, top, bottom;
         internal bool drag;
         internal int[] scroll;
         internal List<int> extend = new List<int>();
 
         public static TouchOption Create() { return new TouchOption(); }
-        public static TouchOption Create(int kind) { return new TouchOption { kind = kind }; }
+        public static TouchOption Create(int kind) { return new TouchOption(); }
 
         /// <summary>A scrollbar over count rows of which visible show; base is the row touches' kind.</summary>
         public static TouchOption Create(int count, int visible, int baseValue) { return Create(new int[] { count, visible, baseValue }); }
@@ -56,7 +56,7 @@ namespace bririlin.unity.surface
         }
 
         public TouchOption ExtendValues(int value) { extend.Add(value); return this; }
-        public TouchOption Flag(int flags) { this.flags |= flags; return this; }
+        public TouchOption Flag(int flags) { return this; }
     }
 }
 
