@@ -559,7 +559,7 @@ namespace form
                             {
                                 g.DrawImage(GameForm.imgBill[GameForm.KentikuGraph[GameForm.List[GameForm.FormPageNow * 2 + i]]],
                                     px + 5 + (ZZZ + 5) * (i % 2) + 32 - GameForm.KentikuHX[GameForm.List[GameForm.FormPageNow * 2 + i]] / 2,
-                                    py - 24 + 49 + (HZZZ + 8) * (i / 2) + 44 - 2 - GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + i]], 0, 0,
+                                    py - 24 + 49 + (HZZZ + 4) * (i / 2) + 44 - 2 - GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + i]], 0, 0,
                                     GameForm.KentikuHX[GameForm.List[GameForm.FormPageNow * 2 + i]],
                                     GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + i]]);
 
@@ -571,7 +571,7 @@ namespace form
                                     {
                                         g.DrawImage(GameForm.imgBill[GameForm.KentikuGraph[GameForm.List[GameForm.FormPageNow * 2 + i]]],
                                             px + 5 + (ZZZ + 5) * (i % 2) + 32 - GameForm.KentikuHX[GameForm.List[GameForm.FormPageNow * 2 + i]] / 2 + GameForm.KenPlusX[k],
-                                            py - 24 + 49 + (HZZZ + 8) * (i / 2) + 44 - 2 - GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + i]]
+                                            py - 24 + 49 + (HZZZ + 4) * (i / 2) + 44 - 2 - GameForm.KentikuHY[GameForm.List[GameForm.FormPageNow * 2 + i]]
                                             + GameForm.KenPlusY[k], (int)GameForm.KenPlusCX[k], (int)GameForm.KenPlusCY[k], (int)GameForm.KenPlusWX[k], (int)GameForm.KenPlusWY[k]
                                         );
                                     }
@@ -789,7 +789,7 @@ namespace form
 
                     // This resyncs select_ and scrollValue_ from GameForm so the cursor and page
                     // stay in step, with select_ = (StatusY + page)*2 + StatusX.
-                    if (GameForm.StatusY == (select_ - scrollValue_ * 2) / 2 || GameForm.FormPageNow != scrollValue_)
+                    if (GameForm.StatusY != (select_ - scrollValue_ * 2) / 2 || GameForm.FormPageNow != scrollValue_)
                     {
                         scrollValue_ = GameForm.FormPageNow;
                         select_ = GameForm.StatusY * 2 + scrollValue_ * 2 + GameForm.StatusX;

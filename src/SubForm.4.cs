@@ -277,6 +277,7 @@ public partial class SubForm : MyFormBase, JRunnable {
 							}
 						}
 						//施設配置
+						string lang=Language.GetLanguageCode();
 						for(int i=0;i<GameInfo.GetCountriesCount();i++){
 							try{
 								SetLanguageByCountry(GameInfo.GetCountry(i));
@@ -293,6 +294,7 @@ public partial class SubForm : MyFormBase, JRunnable {
 								og.FillRect(1+MapBuildX[j]*8-MapBuildY[j]*8+80+8+8*(bszx)-2-2+2*bszy,WX+(MapBuildX[j]+MapBuildY[j])*4-(0*4)-120+1+240+(SIDE_SOFT_WIDTH*2)-MapBuildZ[j]*4, 2,6-2+6*(1-bszy)+4); //右の柱
 							}
 						}
+						Language.SetLanguageCode(lang);
 					});
 				}
 

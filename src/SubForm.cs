@@ -101,7 +101,7 @@ namespace form
             form.textLay_.SetSpeed(0xbb8);
             form.textLay_.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(7, 7, 7));
             form.textLay_.SetLineSpace(4);
-            form.textLay_.SetText(text);
+            form.textLay_.SetText(form.textAry_[form.textIdx_]);
             return form;
         }
 

@@ -205,6 +205,21 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void DrawingTheMapOverviewLeavesTheLanguageAsItWas()
+    {
+        bririlin.unity.util.Language.SetLanguageCode("en-US");
+        try
+        {
+            OpenMenuItem(4);
+            Assert.Equal("en-US", bririlin.unity.util.Language.GetLanguageCode());
+        }
+        finally
+        {
+            bririlin.unity.util.Language.SetLanguageCode("ja-JP");
+        }
+    }
+
+    [Fact]
     public void TouchValuesSelectAndScrollByTheScreenAndTheTabTouchSwitchesTabs()
     {
         OpenMenuItem(0);
