@@ -126,14 +126,14 @@ namespace form
                 // 再生ボタンのリスト
                 GameForm.KeyAnimeT++;
                 // FormX is shown one-based in the title.
-                GameForm.DrawWindow(g, 220, 170, TYPE_TEST2, LT("ダイアログ <0>", GameForm.FormX + 1L));
+                GameForm.DrawWindow(g, 220, 170, 11, LT("ダイアログ <0>", GameForm.FormX + 1L));
                 if (Active())
                 {
                     // The arrow touch areas move with frame_ % 20 / 5, which steps 0..3 every five
                     // frames. The hit box follows the drawn arrows' bob.
                     GameView.AddTouch(g, 1, 196 - frame_ % 20 / 5 - 162, 54, apdat_.resCom_.seb[0],
                         3,
-                        TITLE_HEIGHT);
+                        16);
                     GameView.AddTouch(g, 1, 203 + frame_ % 20 / 5, 54, apdat_.resCom_.seb[0],
                         1, 18);
                 }
@@ -142,7 +142,7 @@ namespace form
                 g.SetColor(159, 189, 255);
                 // The cursor bar is drawn from StatusY, the row on screen, not the absolute list
                 // index.
-                g.FillRect(24, 106 + TITLE_HEIGHT * GameForm.StatusY - 13, 189, 14);
+                g.FillRect(24, 106 + 16 * GameForm.StatusY - 13, 189, 14);
                 // select_ must always equal StatusY + scrollValue_, with scrollValue_ equal to
                 // FormY. When either side has moved, the local copy is reset from GameForm, so
                 // GameForm is the source of truth for cursor and scroll.
@@ -159,31 +159,31 @@ namespace form
                     // its lower rows empty.
                     if (GameForm.FormY + i < GameForm.ListMax)
                     {
-                        g.DrawString(LT("リスト <0>", GameForm.List[GameForm.FormY + i]), 28, 106 + TITLE_HEIGHT * i - TYPE_SAVE_MENU);
+                        g.DrawString(LT("リスト <0>", GameForm.List[GameForm.FormY + i]), 28, 106 + 16 * i - 12);
                         // Each row's touch value is its absolute index (scrollValue_ + i), not its
                         // screen row.
-                        GameView.AddTouch(g, TYPE_TEST2, 24, 106 + TITLE_HEIGHT * i - 13 - 2, 189, TITLE_HEIGHT,
+                        GameView.AddTouch(g, 11, 24, 106 + 16 * i - 13 - 2, 189, 16,
                             0x00020000 | (scrollValue_ + i),
-                            TouchOption.Create(TITLE_HEIGHT).Margin(20, 20, 0, 0));
+                            TouchOption.Create(16).Margin(20, 20, 0, 0));
                     }
                 }
 
                 // The scrollbar touch gets the total count, the six visible rows and the base
                 // value that row touches use.
                 GameView.AddTouch(
-                    g, TYPE_SAVE_MENU,
+                    g, 12,
                     219, 86, 3, 107, 0x00040000,
                     TouchOption.Create(new int[] { GameForm.ListMax, 6, 0x00020000 }));
             }
             else if (type_ == TYPE_TEST2)
             {
                 GameForm.KeyAnimeT++;
-                GameForm.DrawWindow(g, 220, 170, TYPE_TEST2, LT("ダイアログ弐 <0>", GameForm.FormX + 1L));
+                GameForm.DrawWindow(g, 220, 170, 11, LT("ダイアログ弐 <0>", GameForm.FormX + 1L));
                 if (Active())
                 {
                     GameView.AddTouch(g, 1, 196 - frame_ % 20 / 5 - 162, 54, apdat_.resCom_.seb[0],
                         3,
-                        TITLE_HEIGHT);
+                        16);
                     GameView.AddTouch(g, 1, 203 + frame_ % 20 / 5, 54, apdat_.resCom_.seb[0],
                         1, 18);
                 }
@@ -200,7 +200,7 @@ namespace form
                 if (GameForm.FormY == 0)
                 {
                     g.SetColor(159, 189, 255);
-                    g.FillRect(80, 120 + TITLE_HEIGHT * GameForm.StatusY - 1, 130, 14);
+                    g.FillRect(80, 120 + 16 * GameForm.StatusY - 1, 130, 14);
                     if (GameForm.StatusY != select_ - scrollValue_ || GameForm.FormY != scrollValue_)
                     { // カーソルとリストの番号がずれてたら
                         scrollValue_ = GameForm.FormY;
@@ -218,11 +218,11 @@ namespace form
                     GameView.AddTouch(g, 28, 100 - GameForm.KeyAnimeT / 4 % 3, 123, 20,
                         20, 0x00020001, TouchOption.Create(4).ExtendValues(0x00010010));
                     GameView.AddTouch(g, 27, 180 + GameForm.KeyAnimeT / 4 % 3, 123, 60,
-                        36, 0x00020001, TouchOption.Create(4).ExtendValues(0x00010012).Margin(TYPE_TEST, 50, 0, 0));
+                        36, 0x00020001, TouchOption.Create(4).ExtendValues(0x00010012).Margin(10, 50, 0, 0));
                     GameView.AddTouch(g, 28, 100 - GameForm.KeyAnimeT / 4 % 3, 139, 60,
                         36, 0x00020002, TouchOption.Create(4).ExtendValues(0x00010010).Margin(50, -10, 0, 0));
                     GameView.AddTouch(g, 27, 180 + GameForm.KeyAnimeT / 4 % 3, 139, 60,
-                        36, 0x00020002, TouchOption.Create(4).ExtendValues(0x00010012).Margin(TYPE_TEST, 50, 0, 0));
+                        36, 0x00020002, TouchOption.Create(4).ExtendValues(0x00010012).Margin(10, 50, 0, 0));
                 }
                 else
                 {
@@ -231,11 +231,11 @@ namespace form
                     // "二ページ 2" at 106 and "二ページ 3" at 142.
                     if (GameForm.StatusY <= 1)
                     {
-                        g.FillRect(70, 90 + TITLE_HEIGHT * GameForm.StatusY - 1, 100, 14);
+                        g.FillRect(70, 90 + 16 * GameForm.StatusY - 1, 100, 14);
                     }
                     else
                     {
-                        g.FillRect(70, 110 + TITLE_HEIGHT * GameForm.StatusY - 1, 100, 14);
+                        g.FillRect(70, 110 + 16 * GameForm.StatusY - 1, 100, 14);
                     }
                     g.SetColor(30, 30, 30);
                     g.DrawString(LT("二ページ 1"), 120, 90, 2);
@@ -245,19 +245,19 @@ namespace form
 
                     // These touch values add 0..3 to scrollValue_, so they must stay in step with
                     // the four drawn lines.
-                    GameView.AddTouch(g, TYPE_TEST2, 24, 88, 189, TITLE_HEIGHT, 0x00020000 | scrollValue_,
-                        TouchOption.Create(TITLE_HEIGHT).Margin(20, 20, 0, 0));
-                    GameView.AddTouch(g, 2, 24, 104, 189, TITLE_HEIGHT, 0x00020000 | (scrollValue_ + 1),
-                        TouchOption.Create(TITLE_HEIGHT).Margin(20, 20, 0, 0));
-                    GameView.AddTouch(g, 3, 24, 140, 189, TITLE_HEIGHT, 0x00020000 | (scrollValue_ + 2),
-                        TouchOption.Create(TITLE_HEIGHT).Margin(20, 20, 0, 0));
-                    GameView.AddTouch(g, 3, 24, 156, 189, TITLE_HEIGHT, 0x00020000 | (scrollValue_ + 3),
-                        TouchOption.Create(TITLE_HEIGHT));
+                    GameView.AddTouch(g, 11, 24, 88, 189, 16, 0x00020000 | scrollValue_,
+                        TouchOption.Create(16).Margin(20, 20, 0, 0));
+                    GameView.AddTouch(g, 2, 24, 104, 189, 16, 0x00020000 | (scrollValue_ + 1),
+                        TouchOption.Create(16).Margin(20, 20, 0, 0));
+                    GameView.AddTouch(g, 3, 24, 140, 189, 16, 0x00020000 | (scrollValue_ + 2),
+                        TouchOption.Create(16).Margin(20, 20, 0, 0));
+                    GameView.AddTouch(g, 3, 24, 156, 189, 16, 0x00020000 | (scrollValue_ + 3),
+                        TouchOption.Create(16));
                 }
 
                 // The scrollbar here is fixed to two entries with one visible, one per page.
                 GameView.AddTouch(
-                    g, TYPE_SAVE_MENU,
+                    g, 12,
                     219, 86, 3, 107, 0x00040000,
                     TouchOption.Create(new int[] { 2, 1, 0x00020000 }));
             }
@@ -333,8 +333,8 @@ namespace form
                     GameView.AddTouch(4, 22, TouchOption.Create(2));
                     for (int i = 0; i < strMenu.Length; i++)
                     {
-                        g.DrawScaledImage(GameForm.imgMain, px + ZZZ / 100, py + 20 * ZZZ / 100 * i, 56 * ZZZ / 100 * GameForm.MenuTime[0] / 3, 20 * ZZZ / 100 * GameForm.MenuTime[0] / 3, 0, TYPE_TEST, 56 * GameForm.MenuTime[0] / 3, 20 * GameForm.MenuTime[0] / 3);
-                        g.DrawScaledImage(GameForm.imgMain, px + 56 * ZZZ / 100, py + 20 * ZZZ / 100 * i, 6 * ZZZ / 100 * GameForm.MenuTime[0] / 3, 20 * ZZZ / 100 * GameForm.MenuTime[0] / 3, 67, TYPE_TEST, 6 * GameForm.MenuTime[0] / 3, 20 * GameForm.MenuTime[0] / 3);
+                        g.DrawScaledImage(GameForm.imgMain, px + ZZZ / 100, py + 20 * ZZZ / 100 * i, 56 * ZZZ / 100 * GameForm.MenuTime[0] / 3, 20 * ZZZ / 100 * GameForm.MenuTime[0] / 3, 0, 10, 56 * GameForm.MenuTime[0] / 3, 20 * GameForm.MenuTime[0] / 3);
+                        g.DrawScaledImage(GameForm.imgMain, px + 56 * ZZZ / 100, py + 20 * ZZZ / 100 * i, 6 * ZZZ / 100 * GameForm.MenuTime[0] / 3, 20 * ZZZ / 100 * GameForm.MenuTime[0] / 3, 67, 10, 6 * GameForm.MenuTime[0] / 3, 20 * GameForm.MenuTime[0] / 3);
                         // Item touches use the full 130% size from the first frame, even while the
                         // art is still growing.
                         GameView.AddTouch(g, 8, px + ZZZ / 100, py + 20 * ZZZ / 100 * i, 56 * ZZZ / 100, 20 * ZZZ / 100, 0x000C0000 | i);
@@ -351,7 +351,7 @@ namespace form
 
                     for (int i = 0; i < strMenu.Length; i++)
                     {
-                        g.DrawScaledImage(GameForm.imgMain, px + 4, py + 3 + 20 * ZZZ / 100 * i, 19 * ZZZ / 100, TITLE_HEIGHT * ZZZ / 100, 19 * i, 68, 19, TITLE_HEIGHT);
+                        g.DrawScaledImage(GameForm.imgMain, px + 4, py + 3 + 20 * ZZZ / 100 * i, 19 * ZZZ / 100, 16 * ZZZ / 100, 19 * i, 68, 19, 16);
                         // The selected label is light and the others are dark, so the label colour
                         // tracks MenuSubY.
                         if (GameForm.MenuSubY == i)
@@ -360,14 +360,14 @@ namespace form
                         }
                         else
                         {
-                            g.SetColor(60, 40, TYPE_TEST);
+                            g.SetColor(60, 40, 10);
                         }
-                        g.DrawString(LF("11,+12,,2"), strMenu[i], px + 4 + 23 + -18 + 6 + 13 + 13, py - 25 + 42 + 20 * ZZZ / 100 * i - TYPE_SAVE_MENU + 3);
+                        g.DrawString(LF("11,+12,,2"), strMenu[i], px + 4 + 23 + -18 + 6 + 13 + 13, py - 25 + 42 + 20 * ZZZ / 100 * i - 12 + 3);
                         // A marker is drawn only for entries whose MenuNew flag is exactly 1.
                         if (GameForm.MenuNew[i] == 1)
                         {
-                            g.DrawImage(GameForm.imgMain, px + 23 - 18 - 3 + 4, py - 25 + 42 + 20 * ZZZ / 100 * i - TYPE_TEST2 + 7,
-                                73, 157, 19, TYPE_TEST);
+                            g.DrawImage(GameForm.imgMain, px + 23 - 18 - 3 + 4, py - 25 + 42 + 20 * ZZZ / 100 * i - 11 + 7,
+                                73, 157, 19, 10);
                         }
                     }
 
@@ -378,8 +378,8 @@ namespace form
                     // open.
                     if (GameForm.ModeForm == 0)
                     {
-                        g.DrawImage(GameForm.imgMain, px + 40 * ZZZ / 100 + GameForm.KeyAnimeT / TYPE_SAVE_MENU % 2 + 17, py + 8 + 20 * ZZZ / 100 * GameForm.MenuSubY, 66, 0, TITLE_HEIGHT,
-                            TYPE_TEST);
+                        g.DrawImage(GameForm.imgMain, px + 40 * ZZZ / 100 + GameForm.KeyAnimeT / 12 % 2 + 17, py + 8 + 20 * ZZZ / 100 * GameForm.MenuSubY, 66, 0, 16,
+                            10);
                         if (GameForm.ZyugyoZikkoIndex >= 0)
                         {
                             posNowX = 6;
@@ -432,11 +432,11 @@ namespace form
                             g.DrawImage(GameForm.imgMain, posNowX + 3 + 71 + 1, posNowY + 3 + 1, 0, 52, 72, 15);
 
                             g.SetColor(51, 26, 89);
-                            g.DrawString(LF("11,-2,+1"), LT("<0>の研究", GameForm.KentikuName[GameForm.KenkyuIndex]), posNowX + TYPE_TEST + 1, posNowY + 5);
+                            g.DrawString(LF("11,-2,+1"), LT("<0>の研究", GameForm.KentikuName[GameForm.KenkyuIndex]), posNowX + 10 + 1, posNowY + 5);
                             // The percentage uses integer division and rounds down. KenkyuNow 37
                             // of KenkyuMax 150 shows 24%.
                             g.DrawString(LF("11,+2,+1"), GameForm.KenkyuNow * 100 / GameForm.KenkyuMax + "%", posNowX + 140, posNowY + 5, 4);
-                            GameForm.DrawGariben(g, posNowX + 112, posNowY - TITLE_HEIGHT, GameForm.FormTime / 2);
+                            GameForm.DrawGariben(g, posNowX + 112, posNowY - 16, GameForm.FormTime / 2);
                             // poffY grows by one box height for each box drawn. It is re-zeroed
                             // every frame.
                             poffY += 26;
@@ -546,9 +546,9 @@ namespace form
                         if (GameForm.ListMax > GameForm.FormPageNow * 2 + i)
                         {
                             // A cell's touch value is scrollValue_*2 + i, the same absolute index.
-                            GameView.AddTouch(g, TYPE_TEST2, px + 3 + (ZZZ + 5) * (i % 2), py - 24 + 46 + 1 + (HZZZ + 4) * (i / 2), ZZZ + 4,
+                            GameView.AddTouch(g, 11, px + 3 + (ZZZ + 5) * (i % 2), py - 24 + 46 + 1 + (HZZZ + 4) * (i / 2), ZZZ + 4,
                                 HZZZ + 3, 0x00020000 | (scrollValue_ * 2 + i),
-                                TouchOption.Create(TITLE_HEIGHT).Margin(0, 0, 0, 0));
+                                TouchOption.Create(16).Margin(0, 0, 0, 0));
                             // Building art is clipped to the cell, which grows with MenuTime[1].
                             // The clip is cleared at the end of each filled cell.
                             g.SetClip(px + 5 + (ZZZ + 5) * (i % 2), py - 24 + 49 + (HZZZ + 4) * (i / 2), ZZZ * GameForm.MenuTime[1] / 3,
@@ -649,23 +649,23 @@ namespace form
                             {
                                 g.SetColor(21, 26, 59);
                                 g.DrawString(GameForm.KentikuName[GameForm.List[GameForm.FormPageNow * 2 + i]],
-                                    px + 5 + 1 + (ZZZ + 5) * (i % 2) + 6, py - 24 + 49 - 1 + (HZZZ + 4) * (i / 2) + 30 - TYPE_SAVE_MENU);
+                                    px + 5 + 1 + (ZZZ + 5) * (i % 2) + 6, py - 24 + 49 - 1 + (HZZZ + 4) * (i / 2) + 30 - 12);
                             }
 
                             if (GameForm.KentikuPoint[GameForm.List[GameForm.FormPageNow * 2 + i]] == 70)
                             {
                                 g.DrawImage(GameForm.imgMain, px + 5 + 2 + (ZZZ + 5) * (i % 2), py - 24 + 49 + (HZZZ + 4) * (i / 2) + 38 - 2, 43, 157,
-                                    29, TYPE_TEST2);
+                                    29, 11);
                             }
                             if (GameForm.KentikuPoint[GameForm.List[GameForm.FormPageNow * 2 + i]] == 71)
                             {
                                 g.DrawImage(GameForm.imgMain, px + 5 + 2 + (ZZZ + 5) * (i % 2), py - 24 + 49 + (HZZZ + 4) * (i / 2) + 38 - 2, 43, 168,
-                                    29, TYPE_TEST2);
+                                    29, 11);
                             }
                             if (GameForm.KentikuPoint[GameForm.List[GameForm.FormPageNow * 2 + i]] == 72)
                             {
                                 g.DrawImage(GameForm.imgMain, px + 5 + 2 + (ZZZ + 5) * (i % 2), py - 24 + 49 + (HZZZ + 4) * (i / 2) + 38 - 2, 43, 179,
-                                    29, TYPE_TEST2);
+                                    29, 11);
                             }
                             // The number shown is the bill maximum minus what is already placed.
                             // It is drawn only when the maximum is 0 or more.
@@ -674,8 +674,8 @@ namespace form
                                 int w = GameForm.KentikuBillMax[GameForm.List[GameForm.FormPageNow * 2 + i]] - GameForm.KaishaPListMax[GameForm.KentikuPoint[GameForm.List[GameForm.FormPageNow * 2 + i]]];
                                 // The icon shifts left in proportion to the width of the number,
                                 // so it stays next to right-aligned digits.
-                                g.DrawImage(GameForm.imgMain, px + 5 + 2 + (ZZZ + 5) * (i % 2) + 59 - 8 - defaultFont.StringWidth(w + "") / 6 * TYPE_TEST, py
-                                            - 24 + 49 + (HZZZ + 4) * (i / 2) + 5 - 2, 231, 65, 9, TYPE_TEST);
+                                g.DrawImage(GameForm.imgMain, px + 5 + 2 + (ZZZ + 5) * (i % 2) + 59 - 8 - defaultFont.StringWidth(w + "") / 6 * 10, py
+                                            - 24 + 49 + (HZZZ + 4) * (i / 2) + 5 - 2, 231, 65, 9, 10);
                                 GameForm.DrawYen(g, px + 5 + 2 + (ZZZ + 5) * (i % 2) + 59, py - 24 + 49 + (HZZZ + 4) * (i / 2) + 5 - 2, w, 0, 1);
                             }
                             // On tabs other than the first, entries with none placed get the
@@ -684,7 +684,7 @@ namespace form
                                 GameForm.KaishaPListMax[GameForm.KentikuPoint[GameForm.List[GameForm.FormPageNow * 2 + i]]] == 0)
                             {
                                 g.DrawImage(GameForm.imgMain, px + 5 + 1 + (ZZZ + 5) * (i % 2), py + (HZZZ + 4) * (i / 2) + 26, 73
-                                    , 157, 19, TYPE_TEST);
+                                    , 157, 19, 10);
                             }
                             g.ClearClip();
                         }
@@ -692,7 +692,7 @@ namespace form
                         {
                             // Empty cells still register a touch, so taps there are taken by this
                             // form.
-                            GameView.AddTouch(g, TYPE_TEST2, px + 3 + (ZZZ + 5) * (i % 2), py - 24 + 46 + 1 + (HZZZ + 4) * (i / 2), ZZZ + 4,
+                            GameView.AddTouch(g, 11, px + 3 + (ZZZ + 5) * (i % 2), py - 24 + 46 + 1 + (HZZZ + 4) * (i / 2), ZZZ + 4,
                                 HZZZ + 3, 0x00020000 | (scrollValue_ * 2 + i), TouchOption.Create().Margin(0, 0, 0, 0));
                         }
                     }
@@ -709,8 +709,8 @@ namespace form
                     {
                         // The tab art grows with MenuTime[1], but the frame above uses
                         // MenuTime[0].
-                        g.DrawImage(GameForm.imgMain, px + 2 + 48 * i, py + 1, 0, TYPE_TEST, 41 * GameForm.MenuTime[1] / 3, 20 * GameForm.MenuTime[1] / 3);
-                        g.DrawImage(GameForm.imgMain, px + 2 + 41 + 48 * i, py + 1, 68, TYPE_TEST, 5 * GameForm.MenuTime[1] / 3, 20 * GameForm.MenuTime[1] / 3);
+                        g.DrawImage(GameForm.imgMain, px + 2 + 48 * i, py + 1, 0, 10, 41 * GameForm.MenuTime[1] / 3, 20 * GameForm.MenuTime[1] / 3);
+                        g.DrawImage(GameForm.imgMain, px + 2 + 41 + 48 * i, py + 1, 68, 10, 5 * GameForm.MenuTime[1] / 3, 20 * GameForm.MenuTime[1] / 3);
                         GameView.AddTouch(g, 3, px + 2 + 48 * i, py + 1, 45, 20, 0x00050000 | i,
                             TouchOption.Create().Margin(2, 2, 30, 0));
                         g.SetColor(157, 101, 24);
@@ -726,30 +726,30 @@ namespace form
                     g.FillRect(px - 1, py + 21, (ZZZ * 2 + 19 + 2) * GameForm.MenuTime[0] / 3, 2);
 
                     // Each tab label starts dark and turns light only when it is the FormX tab.
-                    g.SetColor(61, 40, TYPE_TEST);
+                    g.SetColor(61, 40, 10);
                     if (GameForm.FormX == 0)
                     {
                         g.SetColor(242, 241, 239);
                     }
-                    g.DrawString(LT("環境"), px + 5 + 8, py - 24 + 41 - TYPE_SAVE_MENU);
-                    g.SetColor(61, 40, TYPE_TEST);
+                    g.DrawString(LT("環境"), px + 5 + 8, py - 24 + 41 - 12);
+                    g.SetColor(61, 40, 10);
                     if (GameForm.FormX == 1)
                     {
                         g.SetColor(242, 241, 239);
                     }
-                    TextLayout.Draw(g, LT("施設"), px + 5 + 8 + 48, py - 24 + 41 - TYPE_SAVE_MENU, 26f, 13f, g.GetColor(), 0, 32);
-                    g.SetColor(61, 40, TYPE_TEST);
+                    TextLayout.Draw(g, LT("施設"), px + 5 + 8 + 48, py - 24 + 41 - 12, 26f, 13f, g.GetColor(), 0, 32);
+                    g.SetColor(61, 40, 10);
                     if (GameForm.FormX == 2)
                     {
                         g.SetColor(242, 241, 239);
                     }
-                    TextLayout.Draw(g, LT("特殊"), px + 5 + 8 + 96, py - 24 + 41 - TYPE_SAVE_MENU, 26f, 13f, g.GetColor(), 0, 32);
+                    TextLayout.Draw(g, LT("特殊"), px + 5 + 8 + 96, py - 24 + 41 - 12, 26f, 13f, g.GetColor(), 0, 32);
 
 
-                    GameView.AddTouch(g, 18, px - loopCounter_ % 20 / 5, py + TYPE_TEST, apdat_.resCom_.seb[0],
-                        3, TITLE_HEIGHT,
+                    GameView.AddTouch(g, 18, px - loopCounter_ % 20 / 5, py + 10, apdat_.resCom_.seb[0],
+                        3, 16,
                         TouchOption.Create().Margin(20, 5, 20, 5));
-                    GameView.AddTouch(g, 18, px + 144 + loopCounter_ % 20 / 5, py + TYPE_TEST, apdat_.resCom_.seb[0],
+                    GameView.AddTouch(g, 18, px + 144 + loopCounter_ % 20 / 5, py + 10, apdat_.resCom_.seb[0],
                         1, 18,
                         TouchOption.Create().Margin(5, 20, 20, 5));
 
@@ -765,8 +765,8 @@ namespace form
                     if (GameForm.ListMax > GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX)
                     {
                         g.DrawString(GameForm.KentikuName[GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX]], 8,
-                            view_.GetGameHeight() - 17 + 13 - TYPE_SAVE_MENU);
-                        g.DrawString(MyFormBase.YEN(GameForm.KentikuHiyou[GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX]]), 232, view_.GetGameHeight() - 17 + 13 - TYPE_SAVE_MENU,
+                            view_.GetGameHeight() - 17 + 13 - 12);
+                        g.DrawString(MyFormBase.YEN(GameForm.KentikuHiyou[GameForm.List[GameForm.FormPageNow * 2 + GameForm.StatusY * 2 + GameForm.StatusX]]), 232, view_.GetGameHeight() - 17 + 13 - 12,
                             4);
                     }
                     g.SetOrigin(xx, yy);
@@ -777,15 +777,15 @@ namespace form
                     g.FillRect(px + (ZZZ * 2 + 13), py - 24 + 46 + 1, 4, HZZZ * 3 + 13);
                     g.SetColor(117, 53, 28);
                     g.FillRect(px + (ZZZ * 2 + 13), py - 24 + 46 + 2, 3, 1);
-                    g.FillRect(px + (ZZZ * 2 + 13) + 1, py - 24 + 46 + 2, 1, HZZZ * 3 + TYPE_TEST2);
-                    g.FillRect(px + (ZZZ * 2 + 13), py - 24 + 46 + 1 + (HZZZ * 3 + TYPE_TEST2), 3, 1);
+                    g.FillRect(px + (ZZZ * 2 + 13) + 1, py - 24 + 46 + 2, 1, HZZZ * 3 + 11);
+                    g.FillRect(px + (ZZZ * 2 + 13), py - 24 + 46 + 1 + (HZZZ * 3 + 11), 3, 1);
                     g.SetColor(47, 35, 7);
                     // The thumb height is the track split into FormPageMax + 1 parts, and
                     // FormPageNow picks the part. With FormPageMax 2, the thumb is a third of the
                     // track.
-                    g.FillRect(px + (ZZZ * 2 + 13), py - 24 + 46 + 2 + GameForm.FormPageNow * (HZZZ * 3 + TYPE_TEST2) / (GameForm.FormPageMax + 1), 3, (HZZZ * 3 + TYPE_TEST2) / (GameForm.FormPageMax + 1));
+                    g.FillRect(px + (ZZZ * 2 + 13), py - 24 + 46 + 2 + GameForm.FormPageNow * (HZZZ * 3 + 11) / (GameForm.FormPageMax + 1), 3, (HZZZ * 3 + 11) / (GameForm.FormPageMax + 1));
                     g.SetColor(255, 227, 165);
-                    g.FillRect(px + (ZZZ * 2 + 13) + 1, py - 24 + 46 + 2 + GameForm.FormPageNow * (HZZZ * 3 + TYPE_TEST2) / (GameForm.FormPageMax + 1) + 1, 1, (HZZZ * 3 + TYPE_TEST2) / (GameForm.FormPageMax + 1) - 2);
+                    g.FillRect(px + (ZZZ * 2 + 13) + 1, py - 24 + 46 + 2 + GameForm.FormPageNow * (HZZZ * 3 + 11) / (GameForm.FormPageMax + 1) + 1, 1, (HZZZ * 3 + 11) / (GameForm.FormPageMax + 1) - 2);
 
                     // This resyncs select_ and scrollValue_ from GameForm so the cursor and page
                     // stay in step, with select_ = (StatusY + page)*2 + StatusX.
@@ -803,13 +803,13 @@ namespace form
                     // StatusX/StatusY cell.
                     if (GameForm.FormY == 0)
                     {
-                        g.DrawImage(GameForm.imgMain, px + 2 + 40 + 45 * GameForm.FormX + GameForm.KeyAnimeT / 4 % 3, py - 24 + 20 + TYPE_SAVE_MENU, 66, 0, TITLE_HEIGHT,
-                            TYPE_TEST);
+                        g.DrawImage(GameForm.imgMain, px + 2 + 40 + 45 * GameForm.FormX + GameForm.KeyAnimeT / 4 % 3, py - 24 + 20 + 12, 66, 0, 16,
+                            10);
                     }
                     else
                     {
                         g.DrawImage(GameForm.imgMain, px - 64 + 122 + 65 * GameForm.StatusX + GameForm.KeyAnimeT / 4 % 3, py - 24 + 80 + (HZZZ + 4) * GameForm.StatusY, 66
-                            , 0, TITLE_HEIGHT, TYPE_TEST);
+                            , 0, 16, 10);
                     }
                 }
 
@@ -868,11 +868,11 @@ namespace form
                     GameForm.DrawWindow(g, 180, 180, 0, LT("遊び方") + " " + (GameForm.HelpX + 1) + "/27");
                     GameForm.DrawBox(g, 37, 55, 203, 202);
                     g.DrawImage(GameForm.imgMain, 40 - GameForm.KeyAnimeT / 4 % 3, 35, 20, 0, 4, 8);
-                    g.DrawImage(GameForm.imgMain, 196 + GameForm.KeyAnimeT / 4 % 3, 35, TITLE_HEIGHT, 0, 4, 8);
+                    g.DrawImage(GameForm.imgMain, 196 + GameForm.KeyAnimeT / 4 % 3, 35, 16, 0, 4, 8);
 
                     GameView.AddTouch(g, 1, 40 - GameForm.KeyAnimeT / 8 % 3, 38, apdat_.resCom_.seb[0],
                         3,
-                        TITLE_HEIGHT);
+                        16);
                     GameView.AddTouch(g, 1, 196 + GameForm.KeyAnimeT / 8 % 3, 38, apdat_.resCom_.seb[0],
                         1, 18);
                     // A touch with no rectangle lets a tap anywhere advance the help.

@@ -14,30 +14,30 @@ public partial class SubForm : MyFormBase, JRunnable {
 		Font fo=g.GetFont((Font)null);
 	//■シーン13：学校
 	if (ModeForm==13) {
-		DrawWindow(g,220,170,TYPE_TEST2,LT("学校情報")+" "+(StatusX+1)+"/3");
+		DrawWindow(g,220,170,11,LT("学校情報")+" "+(StatusX+1)+"/3");
 		DrawBox(g,17,85,219,195);
-		GameView.AddTouch(g, 1, 30-KeyAnimeT/4%3,53, apdat_.resCom_.seb[ 0],3, TITLE_HEIGHT);
+		GameView.AddTouch(g, 1, 30-KeyAnimeT/4%3,53, apdat_.resCom_.seb[ 0],3, 16);
 		GameView.AddTouch(g, 1, 206+KeyAnimeT/4%3,53, apdat_.resCom_.seb[ 0],1, 18);
 		if (StatusX==0) {
 			//基本情報
-			GameView.AddTouch(g, TYPE_SAVE_MENU, 219,86, 3,106, 0x00100000, TouchOption.Create(1,1,0));
-			g.DrawImage(imgMain, 23,50+18, 38,68, 19,TITLE_HEIGHT);
+			GameView.AddTouch(g, 12, 219,86, 3,106, 0x00100000, TouchOption.Create(1,1,0));
+			g.DrawImage(imgMain, 23,50+18, 38,68, 19,16);
 			g.SetColor(30,30,30);
 			g.DrawString(LT("創立 <0>年", TimeDay/48+1), 212,70, 4);
 			if (SchoolStar<=4) {
 				for (int i=0; i<4; i++)
-					g.DrawImage(imgFuki, 148+TYPE_SAVE_MENU*i,99, 159,13, TYPE_TEST2,TYPE_TEST);
+					g.DrawImage(imgFuki, 148+12*i,99, 159,13, 11,10);
 				for (int i=0; i<SchoolStar; i++)
-					g.DrawImage(imgFuki, 148+TYPE_SAVE_MENU*i,99, 170,13, TYPE_TEST2,TYPE_TEST);
+					g.DrawImage(imgFuki, 148+12*i,99, 170,13, 11,10);
 			}
 			else {//超満員
 				for (int i=0; i<5; i++) {
-					g.DrawImage(imgFuki, 148+TYPE_SAVE_MENU*i-6,99, 159,13, TYPE_TEST2,TYPE_TEST);
-					g.DrawImage(imgFuki, 148+TYPE_SAVE_MENU*i-6,99, 170,13, TYPE_TEST2,TYPE_TEST);
+					g.DrawImage(imgFuki, 148+12*i-6,99, 159,13, 11,10);
+					g.DrawImage(imgFuki, 148+12*i-6,99, 170,13, 11,10);
 				}
 			}
 			for (int i=0; i<5; i++) {
-				g.DrawImage(imgDataIcon, 72+29*i,140, 23*i,33, 23,TYPE_SAVE_MENU);
+				g.DrawImage(imgDataIcon, 72+29*i,140, 23*i,33, 23,12);
 				DrawYen(g, 92+29*i,158, SchoolKamokuTest[i][0], 0, 1,1);
 				if (SchoolKamokuTest[i][1]>0&&SchoolKamokuTest[i][0]>0) {
 					int n=SchoolKamokuTest[i][0]-SchoolKamokuTest[i][1];
@@ -67,27 +67,27 @@ public partial class SubForm : MyFormBase, JRunnable {
 			DrawNinki(g,0);
 		}
 		else if (StatusX == 20) { //試験の結果
-			GameView.AddTouch(g, TYPE_SAVE_MENU, 219,86, 3,106, 0x00100000, TouchOption.Create(1,1,0));
+			GameView.AddTouch(g, 12, 219,86, 3,106, 0x00100000, TouchOption.Create(1,1,0));
 			g.SetColor(60,100,200);
 			g.DrawString(LT("試験の結果"),38,70);
 			g.DrawString(LT("前回比"),202,70,4);
 			for (int i=0; i<5; i++) {
-				g.SetColor(60,100,200); g.DrawString(LT(KamokuName[i]), 38,111+18*i-TYPE_SAVE_MENU);
+				g.SetColor(60,100,200); g.DrawString(LT(KamokuName[i]), 38,111+18*i-12);
 				g.SetColor(30,30,30);
-				if (SchoolKamokuTest[i][0]==0) g.DrawString(LT("--点"), 104,111+18*i-TYPE_SAVE_MENU, 4);
-				else g.DrawString(LT("<0>点", SchoolKamokuTest[i][0]), 104,111+18*i-TYPE_SAVE_MENU, 4);
+				if (SchoolKamokuTest[i][0]==0) g.DrawString(LT("--点"), 104,111+18*i-12, 4);
+				else g.DrawString(LT("<0>点", SchoolKamokuTest[i][0]), 104,111+18*i-12, 4);
 				g.DrawImage(imgMain, 110,111+18*i-9, 131,107, 51,8);
 				g.DrawImage(imgMain, 161,111+18*i-9, 131,107, 1,8);
 				g.DrawImage(imgMain, 110,111+18*i-9, 131,115, SchoolKamokuTest[i][0]*52/101,7);
 				if (SchoolKamokuTest[i][1]>0&&SchoolKamokuTest[i][0]>0) {
-					if (SchoolKamokuTest[i][0]-SchoolKamokuTest[i][1]>0) { g.SetColor(30,30,255); g.DrawString("+"+ LT("<0>点", SchoolKamokuTest[i][0]-SchoolKamokuTest[i][1]), 202,111+18*i-TYPE_SAVE_MENU, 4); }
-					else if (SchoolKamokuTest[i][0]-SchoolKamokuTest[i][1]<0) { g.SetColor(255,30,30); g.DrawString(LT("<0>点", SchoolKamokuTest[i][0]-SchoolKamokuTest[i][1]), 202,111+18*i-TYPE_SAVE_MENU, 4); }
-					else { g.SetColor(30,30,30); g.DrawString(LT("<0>点", SchoolKamokuTest[i][0]-SchoolKamokuTest[i][1]), 202,111+18*i-TYPE_SAVE_MENU, 4); }
+					if (SchoolKamokuTest[i][0]-SchoolKamokuTest[i][1]>0) { g.SetColor(30,30,255); g.DrawString("+"+ LT("<0>点", SchoolKamokuTest[i][0]-SchoolKamokuTest[i][1]), 202,111+18*i-12, 4); }
+					else if (SchoolKamokuTest[i][0]-SchoolKamokuTest[i][1]<0) { g.SetColor(255,30,30); g.DrawString(LT("<0>点", SchoolKamokuTest[i][0]-SchoolKamokuTest[i][1]), 202,111+18*i-12, 4); }
+					else { g.SetColor(30,30,30); g.DrawString(LT("<0>点", SchoolKamokuTest[i][0]-SchoolKamokuTest[i][1]), 202,111+18*i-12, 4); }
 				}
-				else { g.SetColor(30,30,30); g.DrawString(LT("--点"), 202,111+18*i-TYPE_SAVE_MENU, 4); }
+				else { g.SetColor(30,30,30); g.DrawString(LT("--点"), 202,111+18*i-12, 4); }
 			}
 			g.SetColor(159,189,255); g.FillRect(52,50+147, 136,14);
-			g.DrawImage(imgMain,183+KeyAnimeT/6%3,50+151, 66,0, TITLE_HEIGHT,TYPE_TEST);
+			g.DrawImage(imgMain,183+KeyAnimeT/6%3,50+151, 66,0, 16,10);
 			g.SetColor(30,30,30); g.DrawString(LT("過去の試験結果を表示"),120,50+148, 2);
 		}
 		else if (StatusX == 2) { //卒業生
@@ -97,17 +97,17 @@ public partial class SubForm : MyFormBase, JRunnable {
 			}
 			DrawBox(g,17,85,219,195);
 			if (StatusY!=select_-scrollValue_ || FormY!=scrollValue_) { scrollValue_=FormY; select_=StatusY+scrollValue_; }
-			GameView.AddTouch(g, TYPE_SAVE_MENU, 219,86, 3,107, 0x00040000, TouchOption.Create(ListMax,6,0x00020000).Flag(4));
+			GameView.AddTouch(g, 12, 219,86, 3,107, 0x00040000, TouchOption.Create(ListMax,6,0x00020000).Flag(4));
 			g.SetColor(60,100,200); g.DrawString(LT("進路"), 28,70); g.DrawString(LT("年収"), 136,70,4); g.DrawString(LT("志望"), 176,70,4); g.DrawString(LT("卒業"), 212,70,4);
 			int[] cnt = new int[DreamMax]; for (int i=0; i<HumanMax; i++) { if (HumanEnabled[i]>0 && HumanSyurui[i]==0) cnt[(int)HumanDream[i]]++; }
 			for (int i=0; i<6; i++) {
 				g.SetColor(30,30,30); if (ListMax==0) g.DrawString(LT("まだ卒業生はいません"), 120,50+44, 2);
 				//さらっと全表示
 				if (FormY+i<ListMax) {
-					g.SetColor(60,100,200); g.DrawString(YEN("万", DreamNenpo[List[FormY+i]]), 138,106+TITLE_HEIGHT*i-TYPE_SAVE_MENU, 4);
-					g.SetColor(30,30,30); g.DrawString(DreamName[List[FormY+i]], 28,106+TITLE_HEIGHT*i-TYPE_SAVE_MENU);
-					g.DrawString(LT("<0>人", cnt[List[FormY+i]]), 176,106+TITLE_HEIGHT*i-TYPE_SAVE_MENU, 4);
-					g.DrawString(LT("<0>人", DreamOB[List[FormY+i]]), 212,106+TITLE_HEIGHT*i-TYPE_SAVE_MENU, 4);
+					g.SetColor(60,100,200); g.DrawString(YEN("万", DreamNenpo[List[FormY+i]]), 138,106+16*i-12, 4);
+					g.SetColor(30,30,30); g.DrawString(DreamName[List[FormY+i]], 28,106+16*i-12);
+					g.DrawString(LT("<0>人", cnt[List[FormY+i]]), 176,106+16*i-12, 4);
+					g.DrawString(LT("<0>人", DreamOB[List[FormY+i]]), 212,106+16*i-12, 4);
 				}
 			}
 			if (Language.GetLanguageCode()=="en-US") {
@@ -154,7 +154,7 @@ public partial class SubForm : MyFormBase, JRunnable {
 			iOut[3]=KaiwaTime-Length(KaiwaLine[KaiwaPage*iTalkPageNum+0])-Length(KaiwaLine[KaiwaPage*iTalkPageNum+1])-Length(KaiwaLine[ KaiwaPage*iTalkPageNum+ 2]);
 		}
 		g.SetColor(30,70,170);
-		for (int i=0; i<=iTalkPageNum-1; i++) g.DrawString(SubstringJ(KaiwaLine[KaiwaPage*iTalkPageNum+i],0,iOut[i]), 36,102+TITLE_HEIGHT*i-TYPE_SAVE_MENU);
+		for (int i=0; i<=iTalkPageNum-1; i++) g.DrawString(SubstringJ(KaiwaLine[KaiwaPage*iTalkPageNum+i],0,iOut[i]), 36,102+16*i-12);
 		if (Length(KaiwaLine[KaiwaPage*iTalkPageNum+0]+KaiwaLine[KaiwaPage*iTalkPageNum+1]+KaiwaLine[KaiwaPage*iTalkPageNum+ 2]+KaiwaLine[KaiwaPage*iTalkPageNum+ 3])<=KaiwaTime) {
 			g.DrawImage(imgMain, 197,149, 60,0, 6,3*(KeyAnimeT/8%2));
 		}
@@ -248,7 +248,7 @@ public partial class SubForm : MyFormBase, JRunnable {
 	int gameWidth = main.AppData.ClampMin(view_.GetGameWidth(), 240+sw*2);
 	float s = (gameWidth-sw*2)/240f;
 	//■シーン：通常マップ
-	if (ModeForm==TITLE_HEIGHT) {
+	if (ModeForm==16) {
 		int iTochiX=g.GetOriginX(), iTochiY=g.GetOriginY();
 		g.SetOrigin(0,0);
 		if (view_.CheckFirstTouch(17)) {
@@ -308,26 +308,26 @@ public partial class SubForm : MyFormBase, JRunnable {
 		g.SetColor(112,80,52); g.FillRect(0,view_.GetGameHeight()-40-1, gameWidth,1);
 		//説明
 		for (int i=0; i<6; i++) {
-			g.SetColor(0,0,0); g.FillRect((47+52*(i%3))*s+sw+(Jp() ? 0 : -10), view_.GetGameHeight()-240+180+27+TITLE_HEIGHT*(i/3),  9,9); //雑MAP
+			g.SetColor(0,0,0); g.FillRect((47+52*(i%3))*s+sw+(Jp() ? 0 : -10), view_.GetGameHeight()-240+180+27+16*(i/3),  9,9); //雑MAP
 			if (i==0) g.SetColor(0x00bfbfbf); //通路
 			if (i==1) g.SetColor(0x00ffff00); //施設
 			if (i==2) g.SetColor(0x00ff00ff); //教室
 			if (i==3) g.SetColor(0x0024db00); //森林
 			if (i==4) g.SetColor(0x006cafff); //池
 			if (i==5) g.SetColor(0x00f06214); //校門
-			g.FillRect((47+52*(i%3)+1)*s+sw+(Jp() ? 0 : -10), view_.GetGameHeight()-240+180+27+TITLE_HEIGHT*(i/3)+1,  7,7);
+			g.FillRect((47+52*(i%3)+1)*s+sw+(Jp() ? 0 : -10), view_.GetGameHeight()-240+180+27+16*(i/3)+1,  7,7);
 		}
 		g.SetColor(0x009d805f); g.DrawString(MapFieldName[MapFieldIndex]+" "+SchoolName, 120,TMapY-24+1, 2);
 		g.SetColor(0x00f0f0f0); g.DrawString(MapFieldName[MapFieldIndex]+" "+SchoolName, 120,TMapY-24, 2);
 		int iTSashikomi=0;
-		if (Language.GetLanguageCode()=="en-US") iTSashikomi=TYPE_TEST2;
+		if (Language.GetLanguageCode()=="en-US") iTSashikomi=11;
 		g.SetColor(0x00fafafa);
-		g.DrawString(LT("通路"), 60-iTSashikomi, view_.GetGameHeight()-7-TITLE_HEIGHT-TYPE_SAVE_MENU);
-		g.DrawString(LT("森林"), 60-iTSashikomi, view_.GetGameHeight()-7-TYPE_SAVE_MENU);
-		g.DrawString(LT("施設"), 112-iTSashikomi, view_.GetGameHeight()-7-TITLE_HEIGHT-TYPE_SAVE_MENU);
-		g.DrawString(LT("池"),  112-iTSashikomi, view_.GetGameHeight()-7-TYPE_SAVE_MENU);
-		g.DrawString(LT("教室"), 164-iTSashikomi, view_.GetGameHeight()-7-TITLE_HEIGHT-TYPE_SAVE_MENU);
-		g.DrawString(LT("校門"), 164-iTSashikomi, view_.GetGameHeight()-7-TYPE_SAVE_MENU);
+		g.DrawString(LT("通路"), 60-iTSashikomi, view_.GetGameHeight()-7-16-12);
+		g.DrawString(LT("森林"), 60-iTSashikomi, view_.GetGameHeight()-7-12);
+		g.DrawString(LT("施設"), 112-iTSashikomi, view_.GetGameHeight()-7-16-12);
+		g.DrawString(LT("池"),  112-iTSashikomi, view_.GetGameHeight()-7-12);
+		g.DrawString(LT("教室"), 164-iTSashikomi, view_.GetGameHeight()-7-16-12);
+		g.DrawString(LT("校門"), 164-iTSashikomi, view_.GetGameHeight()-7-12);
 		g.SetColor(0x00717cff);
 		if(this.touchBuildDrag_){
 			g.SetColor(0x00ff7c71);
@@ -335,8 +335,8 @@ public partial class SubForm : MyFormBase, JRunnable {
 		g.DrawRect(WX+(GameForm.CameraX/7), TMapY+(GameForm.CameraY/7), view_.GetGameWidth()*100/(GameForm.scale_)/7,view_.GetGameHeight()*100/(GameForm.scale_)/7);
 		g.DrawRect(WX+GameForm.PointerX/7, TMapY+GameForm.PointerY/7-2, 0, 4);
 		g.DrawRect(WX+GameForm.PointerX/7-2, TMapY+GameForm.PointerY/7, 4, 0);
-		DrawHuman(g, 9,view_.GetGameHeight()-37, 0,(int)SeifukuKigae[0][0], 3+WalkAnime[KeyAnimeT/TYPE_SAVE_MENU%4]); //左女子
-		DrawHuman(g, 216,view_.GetGameHeight()-37, 35,(int)SeifukuKigae[1][0], 6+WalkAnime[KeyAnimeT/TYPE_SAVE_MENU%4]);//右女子
+		DrawHuman(g, 9,view_.GetGameHeight()-37, 0,(int)SeifukuKigae[0][0], 3+WalkAnime[KeyAnimeT/12%4]); //左女子
+		DrawHuman(g, 216,view_.GetGameHeight()-37, 35,(int)SeifukuKigae[1][0], 6+WalkAnime[KeyAnimeT/12%4]);//右女子
 		g.SetOrigin(iTochiX,iTochiY);
 	}
 	
@@ -353,10 +353,10 @@ public partial class SubForm : MyFormBase, JRunnable {
 	}
 	//■モード20：施設情報
 	if (ModeForm==20) {
-		DrawWindow(g,220,170,TYPE_TEST2,LT("施設情報"));
+		DrawWindow(g,220,170,11,LT("施設情報"));
 		DrawScrollBarY(g,219,86,107,1, FormY,2); DrawBox(g,17,85,219,195);
 		g.DrawImage(imgMain, 30-KeyAnimeT/4%3,50, 20,0, 4,8);
-		g.DrawImage(imgMain, 206+KeyAnimeT/4%3,50, TITLE_HEIGHT,0, 4,8);
+		g.DrawImage(imgMain, 206+KeyAnimeT/4%3,50, 16,0, 4,8);
 	}
 	}
 }

@@ -63,8 +63,8 @@ public partial class SubForm : MyFormBase , JRunnable{
 			GameForm.ListMax = 0;
 			GameForm.StatusY = 0;
 			GameForm.FormY = 0;
-			// Fills the list with the indices 0 to TYPE_TEST minus 1.
-			for(int i = 0; i < TYPE_TEST; i++){
+			// Fills the list with the indices 0 to 9.
+			for(int i = 0; i < 10; i++){
 				GameForm.List[GameForm.ListMax++] = i;
 			}
 		} else if(type_ == 7){

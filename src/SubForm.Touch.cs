@@ -266,11 +266,11 @@ namespace form
                         
                         if (e.type == 5)
                         {
-                            // Arrow component 18 points left when its value equals TITLE_HEIGHT
+                            // Arrow component 18 points left when its value is 16, the left key,
                             // and right otherwise. The arrow also gets a slide effect in its own
                             // direction.
-                            surface.TouchEffect ef = view_.AddEffect(0, c.paintX, c.paintY, c.value == TITLE_HEIGHT ? 2 : 3, c);
-                            if (c.value == TITLE_HEIGHT)
+                            surface.TouchEffect ef = view_.AddEffect(0, c.paintX, c.paintY, c.value == 16 ? 2 : 3, c);
+                            if (c.value == 16)
                             {
                                 ef.vx_ = -10.0f;
                                 xo = -1;
@@ -510,16 +510,16 @@ namespace form
                             state.t2 = GameForm.MapTakasa[state.x1][state.y1] / 20 * 2;
                             if (GameForm.MapIndex[state.x1][state.y1] == 0)
                             {
-                                G2.DrawImage(GameForm.imgFuki, WX - 4 + state.x1 * 4 - state.y1 * 4, TMapY + state.x1 * 2 + state.y1 * 2 - state.t2, 159, 0, SubForm.TYPE_TEST2, SubForm.TYPE_SAVE_MENU);
+                                G2.DrawImage(GameForm.imgFuki, WX - 4 + state.x1 * 4 - state.y1 * 4, TMapY + state.x1 * 2 + state.y1 * 2 - state.t2, 159, 0, 11, 12);
                             }
                             else if (GameForm.MapIndex[state.x1][state.y1] == 1)
                             {
-                                G2.DrawImage(GameForm.imgFuki, WX - 4 + state.x1 * 4 - state.y1 * 4, TMapY + state.x1 * 2 + state.y1 * 2 - state.t2, 192, 0, SubForm.TYPE_TEST2, SubForm.TYPE_SAVE_MENU);
+                                G2.DrawImage(GameForm.imgFuki, WX - 4 + state.x1 * 4 - state.y1 * 4, TMapY + state.x1 * 2 + state.y1 * 2 - state.t2, 192, 0, 11, 12);
                                 G2.SetColor(191, 191, 191);
                             }
                             else if (GameForm.MapIndex[state.x1][state.y1] == 2)
                             {
-                                G2.DrawImage(GameForm.imgFuki, WX - 4 + state.x1 * 4 - state.y1 * 4, TMapY + state.x1 * 2 + state.y1 * 2 - state.t2, 181, 0, SubForm.TYPE_TEST2, SubForm.TYPE_SAVE_MENU);
+                                G2.DrawImage(GameForm.imgFuki, WX - 4 + state.x1 * 4 - state.y1 * 4, TMapY + state.x1 * 2 + state.y1 * 2 - state.t2, 181, 0, 11, 12);
                                 G2.SetColor(108, 175, 255);
                             }
                             else if (GameForm.MapIndex[state.x1][state.y1] == 3)
@@ -528,22 +528,22 @@ namespace form
                                 // building that is placed on that map cell.
                                 if (GameForm.KentikuMode[GameForm.BillKentiku[GameForm.MapData[state.x1][state.y1]]] == 5)
                                 {
-                                    G2.DrawImage(GameForm.imgFuki, WX - 4 + state.x1 * 4 - state.y1 * 4, TMapY + state.x1 * 2 + state.y1 * 2 - state.t2, 170, 0, SubForm.TYPE_TEST2, SubForm.TYPE_SAVE_MENU);
+                                    G2.DrawImage(GameForm.imgFuki, WX - 4 + state.x1 * 4 - state.y1 * 4, TMapY + state.x1 * 2 + state.y1 * 2 - state.t2, 170, 0, 11, 12);
                                     G2.SetColor(36, 219, 0);
                                 }
                                 else if (GameForm.KentikuMode[GameForm.BillKentiku[GameForm.MapData[state.x1][state.y1]]] == 1)
                                 {
-                                    G2.DrawImage(GameForm.imgFuki, WX - 4 + state.x1 * 4 - state.y1 * 4, TMapY + state.x1 * 2 + state.y1 * 2 - state.t2, 203, 0, SubForm.TYPE_TEST2, SubForm.TYPE_SAVE_MENU);
+                                    G2.DrawImage(GameForm.imgFuki, WX - 4 + state.x1 * 4 - state.y1 * 4, TMapY + state.x1 * 2 + state.y1 * 2 - state.t2, 203, 0, 11, 12);
                                     G2.SetColor(255, 255, 0);
                                 }
                                 else if (GameForm.KentikuMode[GameForm.BillKentiku[GameForm.MapData[state.x1][state.y1]]] == 6)
                                 {
-                                    G2.DrawImage(GameForm.imgFuki, WX - 4 + state.x1 * 4 - state.y1 * 4, TMapY + state.x1 * 2 + state.y1 * 2 - state.t2, 214, 0, SubForm.TYPE_TEST2, SubForm.TYPE_SAVE_MENU);
+                                    G2.DrawImage(GameForm.imgFuki, WX - 4 + state.x1 * 4 - state.y1 * 4, TMapY + state.x1 * 2 + state.y1 * 2 - state.t2, 214, 0, 11, 12);
                                     G2.SetColor(255, 0, 255);
                                 }
                                 else
                                 {
-                                    G2.DrawImage(GameForm.imgFuki, WX - 4 + state.x1 * 4 - state.y1 * 4, TMapY + state.x1 * 2 + state.y1 * 2 - state.t2, 225, 0, SubForm.TYPE_TEST2, SubForm.TYPE_SAVE_MENU);
+                                    G2.DrawImage(GameForm.imgFuki, WX - 4 + state.x1 * 4 - state.y1 * 4, TMapY + state.x1 * 2 + state.y1 * 2 - state.t2, 225, 0, 11, 12);
                                     G2.SetColor(240, 98, 20);
                                 }
                             }
