@@ -40,7 +40,7 @@ namespace form
             Font defaultFont = g.GetFont(null);
             // Types 1, 7 and 2 share the same message window. Type 7 only differs in when its
             // buttons appear.
-            if (type_ == 1 || type_ == 7 || type_ == 2)
+            if (type_ == TYPE_DIALOG || type_ == TYPE_SAVE || type_ == TYPE_NO_MYMENU)
             {
                 GameForm.DrawWindow(g, 200, 110, 0, LT("メッセージ"));
                 GameForm.DrawBox(g, 26, 90, 213, 148);
@@ -55,7 +55,7 @@ namespace form
                 lay.Draw(g, (int)(119 - lay.GetTextWidth() / 2), (int)(119 - lay.GetHeight() / 2));
                 // Type 7 hides its buttons until saveState_ reaches 2, so the message shows alone
                 // while that state is pending.
-                if (type_ != 7 || saveState_ == 2)
+                if (type_ != TYPE_SAVE || saveState_ == 2)
                 {
                     // All buttons get the width of the widest label, so the highlight bar and
                     // touch areas are the same size whatever text they hold.
@@ -100,11 +100,11 @@ namespace form
                     }
                 }
             }
-            else if (type_ == 3)
+            else if (type_ == TYPE_MAIN_MENU)
             {
                 DrawMenu(g, 0);
             }
-            else if (type_ == 4)
+            else if (type_ == TYPE_SYSTEM_MENU)
             {
                 DrawMenu(g, 1);
             }
@@ -117,7 +117,7 @@ namespace form
                 string[] items = new string[] { LT("続きから"), LT("最初から"), LT("削除する") };
                 DrawMenu(g, items, 150, 160, GameForm.StatusY);
             }
-            else if (type_ == 0 || type_ == 5)
+            else if (type_ == TYPE_TALK || type_ == TYPE_CONFIG)
             {
                 return;
             }
@@ -261,7 +261,7 @@ namespace form
                     219, 86, 3, 107, 0x00040000,
                     TouchOption.Create(new int[] { 2, 1, 0x00020000 }));
             }
-            else if (type_ == 6)
+            else if (type_ == TYPE_MANUAL)
             {
                 // The title shows page_ + 1 out of the number of manual texts. For page_ 0 of 5 it
                 // reads 1/5.
@@ -282,7 +282,7 @@ namespace form
                     textLay_.Draw(g, 48, 70);
                 }
             }
-            else if (type_ == 9)
+            else if (type_ == TYPE_DEFAULT)
             {
                 int posNowX = 6;
                 int posNowY = 24;

@@ -22,20 +22,17 @@ public partial class SubForm : MyFormBase , JRunnable{
 		
 		frame_ = 0;
 		
-		if(type_ == 3){
-			// ジャンル選択
+		if(type_ == TYPE_MAIN_MENU){
 			menus_ = null;
-			AddMenu(6, 1);
-			AddMenu(0, 1);
-		} else if(type_ == 4){
-			// FWinディスク2を見ましたか?
-			AddMenu(1, 1);	// はい
-			AddMenu(2, 1);	// いいえ
+			AddMenu(MENU_INFO, 1);
+			AddMenu(MENU_SYSTEM, 1);
+		} else if(type_ == TYPE_SYSTEM_MENU){
+			AddMenu(MENU_SAVE, 1);
+			AddMenu(MENU_CONFIG, 1);
 			
-			// もう見ない
-			AddMenu(3, 1);
-			AddMenu(5, 1);
-		} else if(type_ == 6){
+			AddMenu(MENU_TUTORIAL, 1);
+			AddMenu(MENU_EXIT, 1);
+		} else if(type_ == TYPE_MANUAL){
 			// マニュアル説明文
 			textLay_ = new TextLayout();
 			textLay_.SetSize(146, 124);
@@ -48,12 +45,11 @@ public partial class SubForm : MyFormBase , JRunnable{
 			int iSL1 = configData_[type_][1];
 			SetSoftLabel(AppData.softLabels_[iSL0], AppData.softLabels_[iSL1],
 				null, null);
-			AddMenu(7, 1);
-			AddMenu(8, 1);	// TGP
-			AddMenu(9, 1);	// Man
-		} else if(type_ == 5){
-			// E125
-		} else if(type_ == 9){
+			AddMenu(MENU_CONTINUE, 1);
+			AddMenu(MENU_NEWGAME, 1);
+			AddMenu(MENU_DELETE, 1);
+		} else if(type_ == TYPE_CONFIG){
+		} else if(type_ == TYPE_DEFAULT){
 			if(GameForm.ModeForm == 9){
 				value1_ = apdat_.save_.ints[3];
 			}
@@ -67,7 +63,7 @@ public partial class SubForm : MyFormBase , JRunnable{
 			for(int i = 0; i < 10; i++){
 				GameForm.List[GameForm.ListMax++] = i;
 			}
-		} else if(type_ == 7){
+		} else if(type_ == TYPE_SAVE){
 			InitDialog(LT("ゲームセーブ中"), string.Empty);
 		}
 		return true;

@@ -120,7 +120,7 @@ namespace form
                     select_ = value;
                     // For type_ 1 only select_ is stored and no GameForm cursor fields are derived
                     // from it.
-                    if (type_ == 1)
+                    if (type_ == TYPE_DIALOG)
                     {
                     }
                     else
@@ -392,13 +392,13 @@ namespace form
                     }
                     
                     // A tap that turned into a drag does nothing on release. A tap inside the
-                    // camera rectangle sends key mask 1048576, and a tap elsewhere jumps the
+                    // camera rectangle sends SELECT, and a tap elsewhere jumps the
                     // pointer there.
                     if (TDragStart == 0)
                     {
                         if (touchBuildDrag_)
                         {
-                            canvas_.KeyClick(1048576);
+                            canvas_.KeyClick(KEY_SELECT);
                         }
                         else
                         {

@@ -16,7 +16,7 @@ public partial class SubForm : MyFormBase , JRunnable{
 
 	public bool IsMenu()
 	{
-		return type_ == 3 || type_ == 4 || type_ == TYPE_SAVE_MENU;
+		return type_ == TYPE_MAIN_MENU || type_ == TYPE_SYSTEM_MENU || type_ == TYPE_SAVE_MENU;
 	}
 
 	void AddMenu(int id, int enabled)
@@ -71,7 +71,7 @@ public partial class SubForm : MyFormBase , JRunnable{
 	}
 
 	/// <summary>
-	/// 保存のスレッド(タイプ7)。
+	/// 保存のスレッド(TYPE_SAVE)。
 	/// </summary>
 	public void Run()
 	{
@@ -110,7 +110,7 @@ public partial class SubForm : MyFormBase , JRunnable{
 		frame_++;
 		loopCounter_++;
 
-		if(type_ == 1 || type_ == 2){
+		if(type_ == TYPE_DIALOG || type_ == TYPE_NO_MYMENU){
 			if(Pulse(KEY_LEFT) && select_ > 0){
 				select_--;
 			}
@@ -123,7 +123,7 @@ public partial class SubForm : MyFormBase , JRunnable{
 			} else if(Pulse(KEY_SOFT2)){
 				Close();
 			}
-		} else if(type_ == 0){
+		} else if(type_ == TYPE_TALK){
 			if(Pulse(KEY_SELECT)){
 				textIdx_++;
 				if(textIdx_ >= textAry_.Length){
@@ -132,7 +132,7 @@ public partial class SubForm : MyFormBase , JRunnable{
 					textLay_.SetText(textAry_[textIdx_]);
 				}
 			}
-		} else if(type_ == 7){
+		} else if(type_ == TYPE_SAVE){
 			if(th_ == null){
 				saveState_ = 1;
 				th_ = new JThread(this);
@@ -141,18 +141,18 @@ public partial class SubForm : MyFormBase , JRunnable{
 			if(saveState_ == 2 && Pulse(KEY_SELECT)){
 				Close();
 			}
-		} else if(type_ == 8){
+		} else if(type_ == TYPE_WAIT){
 			wait_--;
 			if(wait_ <= 0){
 				Close();
 			}
-		} else if(type_ == 3 || type_ == 4){
+		} else if(type_ == TYPE_MAIN_MENU || type_ == TYPE_SYSTEM_MENU){
 			UpdateMenu();
-		} else if(type_ == 5){
+		} else if(type_ == TYPE_CONFIG){
 			if(Pulse(KEY_SELECT) || Pulse(KEY_SOFT2)){
 				Close();
 			}
-		} else if(type_ == 6){
+		} else if(type_ == TYPE_MANUAL){
 			int n = apdat_.manualTexts_.Length;
 			if(Pulse(KEY_LEFT) || Pulse(KEY_RIGHT)){
 				page_ = (page_ + (Pulse(KEY_LEFT) ? n - 1 : 1)) % n;
@@ -228,14 +228,14 @@ public partial class SubForm : MyFormBase , JRunnable{
 					apdat_.DeleteGame();
 				}
 			}
-		} else if(type_ == 9){
+		} else if(type_ == TYPE_DEFAULT){
 			UpdateMode();
 		}
 		return true;
 	}
 
 	/// <summary>
-	/// リストの選択行が決まったら答えて閉じます(タイプ10、11)。
+	/// リストの選択行が決まったら答えて閉じます(TYPE_TEST、TYPE_TEST2)。
 	/// </summary>
 	void UpdateListSelect()
 	{
@@ -248,7 +248,7 @@ public partial class SubForm : MyFormBase , JRunnable{
 	}
 
 	/// <summary>
-	/// タイプ3、4のメニュー。
+	/// TYPE_MAIN_MENU、TYPE_SYSTEM_MENU のメニュー。
 	/// </summary>
 	void UpdateMenu()
 	{
@@ -282,7 +282,7 @@ public partial class SubForm : MyFormBase , JRunnable{
 	}
 
 	/// <summary>
-	/// タイプ9: メインメニューと、その画面(ModeForm)。
+	/// TYPE_DEFAULT: メインメニューと、その画面(ModeForm)。
 	/// </summary>
 	void UpdateMode()
 	{

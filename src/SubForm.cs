@@ -40,7 +40,7 @@ namespace form
             SubForm form = new SubForm();
             // type_ is set before InitDialog, which leaves it alone. InitDialog still resets x_,
             // y_ and select_.
-            form.type_ = 1;
+            form.type_ = TYPE_DIALOG;
             form.InitDialog(text, buttons);
             return form;
         }
@@ -77,7 +77,7 @@ namespace form
             SubForm form = MakeDialog(text, LT("はい\tいいえ"));
             // This must follow MakeDialog, which always sets type_ to TYPE_DIALOG. Setting it
             // earlier would be overwritten.
-            form.type_ = 2;
+            form.type_ = TYPE_NO_MYMENU;
             return form;
         }
 
@@ -89,7 +89,7 @@ namespace form
         public static SubForm MakeTalkForm(string text)
         {
             SubForm form = new SubForm();
-            form.type_ = 0;
+            form.type_ = TYPE_TALK;
             form.x_ = 0;
             form.y_ = 0;
             form.select_ = 0;
@@ -113,7 +113,7 @@ namespace form
         {
             // Uses the typed constructor, so select_ is 0 and untilActiveHide_ is true, the same
             // as in every other form.
-            return new SubForm(8) { wait_ = wait };
+            return new SubForm(TYPE_WAIT) { wait_ = wait };
         }
 
         /// <summary>
