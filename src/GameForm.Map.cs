@@ -7,7 +7,7 @@ using main;
 namespace form {
 	public partial class GameForm:MyFormBase {
 
-		public const int PINCH_SACLE_PADDING = 20;
+		public const int PINCH_SCALE_PADDING = 20;
 		public static int scale_ = 100;
 
 		AppData apdat_;

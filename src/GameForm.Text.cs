@@ -6,14 +6,13 @@ namespace form
 	public partial class GameForm : MyFormBase
 	{
 
-		public string JComma(int iJG, int TPos)
+		public string JComma(int value, int TPos)
 		{
-			StringBuilder tSB = new StringBuilder(JString.ValueOf(iJG));
+			StringBuilder tSB = new StringBuilder(JString.ValueOf(value));
 			// TPos counts characters from the left, so a minus sign takes a place; out-of-range
 			// positions throw.
 			tSB.Insert(TPos, ".");
-			string ret = tSB.ToString();
-			return ret;
+			return tSB.ToString();
 		}
 
 		internal static string JClass(int TClass)
@@ -37,7 +36,7 @@ namespace form
 			}
 			else
 			{
-				str = LT("<0>年生", (long)(TClass / 10 + 1));
+				str = LT("<0>年生", TClass / 10 + 1);
 			}
 			return str;
 		}

@@ -65,8 +65,7 @@ namespace form {
 
 		bool _update( int frameCount ){
 			if( Canvas.GetInstance().CheckKeyPulse( 256 ) ){
-				string fooline = MyFormBase.LT("なんと＜0＞に|＜1＞の事務局から招待状が届いたようです!!");
-				AddKaiwa( fooline, 0 );
+				AddKaiwa( LT("なんと＜0＞に|＜1＞の事務局から招待状が届いたようです!!"), 0 );
 			}
 
 			VIEW_W = view_.GetGameWidth();
@@ -117,11 +116,11 @@ namespace form {
 			VIEW_W = view_.GetGameWidth();
 			VIEW_H = view_.GetGameHeight();
 
-			// The upper limit allows PINCH_SACLE_PADDING beyond GetScaleMax(). SetScale is only
+			// The upper limit allows PINCH_SCALE_PADDING beyond GetScaleMax(). SetScale is only
 			// called when the value actually changes.
-			int fooscale = main.AppData.Clamp( scale_, GetScaleMin(), GetScaleMax() + PINCH_SACLE_PADDING );
-			if( fooscale != scale_ ){
-				SetScale( fooscale );
+			int scale = main.AppData.Clamp( scale_, GetScaleMin(), GetScaleMax() + PINCH_SCALE_PADDING );
+			if( scale != scale_ ){
+				SetScale( scale );
 			}
 			_draw(g);
 

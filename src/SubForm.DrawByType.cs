@@ -301,7 +301,7 @@ namespace form
                 if (GameForm.ModeMenu == 1)
                 {
                     // Linear filtering is turned off while the scaled menu art is drawn, so it
-                    // stays sharp. Line 306 turns it back on only when save setting ints[3] is 1.
+                    // stays sharp. It is turned back on below only when save setting ints[3] is 1.
                     canvas_.SetLinearFilterEnable(false);
                     string[] strMenu = new string[]
                     {

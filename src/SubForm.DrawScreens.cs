@@ -11,7 +11,6 @@ namespace form
 {
 public partial class SubForm : MyFormBase, JRunnable {
 	void _draw1_3(Graphics g) {
-		Font fo=g.GetFont((Font)null);
 	//■シーン13：学校
 	if (ModeForm==13) {
 		DrawWindow(g,220,170,11,LT("学校情報")+" "+(StatusX+1)+"/3");
@@ -54,7 +53,7 @@ public partial class SubForm : MyFormBase, JRunnable {
 			g.DrawString(LT("前回比"), 28,173);
 			g.SetColor(30,30,30);
 			g.DrawString(LT(StarName[SchoolStar-1]), 100,97, 2);
-			g.DrawString(YEN((long)SchoolGessya()), 212,117, 4);
+			g.DrawString(YEN(SchoolGessya()), 212,117, 4);
 			g.SetColor(60,100,200); g.DrawString(LT("人気ｽﾎﾟｯﾄ"), 24,198); g.DrawString(LT("就職進学率"), 122,198);
 			int sdCnt=0;
 			for (int i=0; i<SenmonMax; i++) {

@@ -201,12 +201,12 @@ namespace form
                     
                     // Any non-zero value turns the flag on, and GetTouchValue reports it back only
                     // as 0 or 1.
-                    cm_ = !(value == 0);
+                    cm_ = value != 0;
                     break;
                 
                 case 1703936:
                     
-                    cm2_ = !(value == 0);
+                    cm2_ = value != 0;
                     break;
                 
                 default:
@@ -430,11 +430,6 @@ namespace form
                     break;
                 
             }
-        }
-        
-        public override int GetHashCode()
-        {
-            return base.GetHashCode();
         }
         
         private sealed class MinimapState

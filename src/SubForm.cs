@@ -51,8 +51,7 @@ namespace form
         /// </summary>
         public static SubForm MakeDialog(string text)
         {
-            SubForm form = MakeDialog(text, string.Empty);
-            return form;
+            return MakeDialog(text, string.Empty);
         }
 
         /// <summary>
