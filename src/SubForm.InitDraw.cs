@@ -122,7 +122,6 @@ public partial class SubForm : MyFormBase , JRunnable{
 		}
 			
 		errorFunc_ = 1070;
-		FormBase frmTop = formMan_.GetTopForm();
 		
 		g.SetOrigin(iDX, iDY);
 		errorFunc_ = 1080;

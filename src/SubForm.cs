@@ -97,7 +97,7 @@ namespace form
             form.textIdx_ = 0;
             form.textLay_ = new TextLayout();
             form.textLay_.SetSize(172f, 60f);
-            form.textLay_.SetSpeed(0xbb8);
+            form.textLay_.SetSpeed(3000);
             form.textLay_.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(7, 7, 7));
             form.textLay_.SetLineSpace(4);
             form.textLay_.SetText(form.textAry_[form.textIdx_]);
@@ -186,7 +186,7 @@ namespace form
         private int debugNameId;
         private int debugSyokuNameId;
         private int debugTalkId;
-        private int debugZyugyoId = 0x15;
+        private int debugZyugyoId = 21;
         private int debugShinbunId;
         private const int KEYBOARDINPUT_ID_CHARANAME = 3;
         private const int KEYBOARDINPUT_ID_SCHOOLNAME = 1;
@@ -212,7 +212,7 @@ namespace form
         public const int TYPE_TEST2 = 11;
         public const int TYPE_SAVE_MENU = 12;
         public int type_;
-        public const int TITLE_HEIGHT = 0x10;
+        public const int TITLE_HEIGHT = 16;
         private int[][] menus_;
         public int result_ = -1;
         private int scrollMaximum_;
